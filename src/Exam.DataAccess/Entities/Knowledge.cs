@@ -1,0 +1,164 @@
+namespace Wellazo.Exams.DataAccess
+{
+  using System;
+  using System.Collections.Generic;
+  using System.Linq;
+  using Wellazo.Data.Entity.Core;
+  using System.ComponentModel.DataAnnotations.Schema;
+  using Wellazo.Collections;
+  using System.Data;
+  using Wellazo.Collections.Trees;
+  using Wellazo.Exams.DataAccess.Contexts;
+
+  [Table("Knowledges")]
+  public class Knowledge : BaseObject<Guid>
+  {
+    private static IList<Knowledge> knowledges;
+    private static IDictionary<Subject, ITree<TreeNode<Knowledge>>> knowledgeTree;
+
+    [NotMapped]
+    private Subject subject;
+    [NotMapped]
+    public Subject Subject
+    {
+      get { return this.subject ?? ((this.Parent == null) ? null : this.Parent.Subject); }
+      set { this.subject = value; }
+    }
+
+    public string Name { get; set; }
+
+    public Knowledge Parent { get; set; }
+
+    [NotMapped]
+    public int Count { get; set; }
+
+    [NotMapped]
+    public int TotalCount
+    {
+      get
+      {
+        int o = this.Count;
+        foreach (Knowledge knowledge in this.Children)
+        {
+          o += knowledge.TotalCount;
+        }
+
+        return o;
+      }
+    }
+
+    [NotMapped]
+    public int ExcisedCount { get; set; }
+
+    [NotMapped]
+    public int ErrorCount { get; set; }
+
+    [NotMapped]
+    public int TotalErrorCount
+    {
+      get
+      {
+        int o = this.ErrorCount;
+        foreach (Knowledge knowledge in this.Children)
+        {
+          o += knowledge.TotalErrorCount;
+        }
+
+        return o;
+      }
+    }
+
+    [NotMapped]
+    public int TotalExcisedCount
+    {
+      get
+      {
+        int o = this.ExcisedCount;
+        foreach (Knowledge knowledge in this.Children)
+        {
+          o += knowledge.TotalExcisedCount;
+        }
+
+        return o;
+      }
+    }
+
+    public string SourceCode { get; set; }
+
+    public IList<Knowledge> Children { get; }
+
+    public IList<Question> Questions { get; }
+
+    public static IDictionary<Subject, ITree<TreeNode<Knowledge>>> KnowledgeTree(ExamDbContext context, PaperSolution papersolution)
+    {
+      if (Knowledge.knowledges == null)
+      {
+        var knowledges = context.Set<Knowledge>();
+
+        var property_group = knowledges.GroupBy(knowledge => knowledge, knowledge => new
+        {
+          Count = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false),
+          Excised = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false && question.ExtractionTimes > 0),
+          ErrorCount = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false && question.ErrorTimes > 0),
+        }).ToList();
+
+        foreach (var group in property_group)
+        {
+          group.Key.Count = group.First().Count;
+          group.Key.ExcisedCount = group.First().Excised;
+          group.Key.ErrorCount = group.First().ErrorCount;
+        }
+
+        Knowledge.knowledges = property_group.Select(o => o.Key).ToList();
+      }
+
+      if (Knowledge.knowledgeTree == null)
+      {
+        Knowledge.knowledgeTree = new ListDictionary<Subject, ITree<TreeNode<Knowledge>>>();
+
+        Dictionary<Knowledge, Knowledge> dictionary;
+        dictionary = Knowledge.knowledges.ToDictionary(o => o, o => o.Parent);
+
+        foreach (var subject in papersolution.SolutionQuestiontypes.Where(o => o.QuestionType.IsOperationType == false).Select(o => o.Subject))
+        {
+          ITree<TreeNode<Knowledge>> tree = Tree<TreeNode<Knowledge>>.CreateFrom(dictionary, subject.Root);
+          Knowledge.knowledgeTree.Add(subject, tree);
+        }
+      }
+
+      return Knowledge.knowledgeTree;
+    }
+
+    public IEnumerable<Question> GetQuestion(ExamDbContext dbContext, IList<Knowledge> knowledges)
+    {
+      var ids = new List<Guid>();
+      ids.AddRange(knowledges.Select(o => o.Id));
+
+      foreach (var question in dbContext.Set<Question>().Where(o => ids.Contains(o.Knowledge.Id)))
+      {
+        yield return question;
+      }
+
+      foreach (var knowledge in knowledges)
+      {
+        if (knowledge.Children.Count > 0)
+        {
+          foreach (var question in this.GetQuestion(dbContext, knowledge.Children))
+          {
+            yield return question;
+          }
+        }
+      }
+    }
+
+
+    [NotMapped]
+    public bool IsSubject { get; set; } = false;
+
+    public Knowledge()
+    {
+      this.Children = new List<Knowledge>();
+      this.Questions = new List<Question>();
+    }
+  }
+}
