@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Wellazo.Collections
+{
+    /// <summary>
+    /// A plain dictionary.
+    /// </summary>
+    public class ListDictionary<TKey, TValue> : Dictionary<TKey, TValue>
+    {
+    }
+}
