@@ -119,7 +119,7 @@ namespace Wellazo.Exams.DataAccess
         Dictionary<Knowledge, Knowledge> dictionary;
         dictionary = Knowledge.knowledges.ToDictionary(o => o, o => o.Parent);
 
-        foreach (var subject in papersolution.SolutionQuestiontypes.Where(o => o.QuestionType.IsOperationType == false).Select(o => o.Subject))
+        foreach (var subject in papersolution.SolutionQuestiontypes.Where(o => o.QuestionType.IsOperationType == false).Select(o => o.Subject).Distinct())
         {
           ITree<TreeNode<Knowledge>> tree = Tree<TreeNode<Knowledge>>.CreateFrom(dictionary, subject.Root);
           Knowledge.knowledgeTree.Add(subject, tree);

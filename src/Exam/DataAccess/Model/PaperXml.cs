@@ -29,7 +29,7 @@ namespace Wellazo.Exams.DataAccess
             public Guid Id { set; get; }
 
             [XmlArray("question", IsNullable = false)]
-            public IList<Question> Questions { set; get; }
+            public List<Question> Questions { set; get; }
 
             public class Question
             {

@@ -22,6 +22,8 @@ namespace Wellazo.Exams.DataAccess.Contexts
         {
             modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
             modelBuilder.Configurations.AddFromAssembly(typeof(ExamDbContext).Assembly);
+            modelBuilder.Entity<Paper>();
+            modelBuilder.Entity<QuestionSet>();
             Database.SetInitializer(new SqliteDropCreateDatabaseWhenModelChanges<ExamDbContext>(modelBuilder));
 
             base.OnModelCreating(modelBuilder);
