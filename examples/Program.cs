@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using Wellazo.Collections.Trees;
-using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 
 namespace Wellazo.Exams.DataAccess.Example
