@@ -117,6 +117,13 @@ namespace Wellazo.Exams.DataAccess.Tests
         public void BuildsTheKnowledgeTreeOfASolution()
         {
             var solution = this.SaveBank();
+            var physics = new PaperSolution { Id = Guid.NewGuid() };
+            physics.SolutionQuestiontypes.Add(new SolutionQuestionType
+            {
+                Id = Guid.NewGuid(), QuestionType = new QuestionType { Id = Guid.NewGuid() },
+                Subject = new Subject { Id = Guid.NewGuid(), Name = "Physics", Root = new Knowledge { Id = Guid.NewGuid(), Name = "Physics" } },
+            });
+            this.Save(context => context.Solutions.Add(physics));
             using (var context = new ExamDbContext(this.ConnectString))
             {
                 var read = context.Solutions.Include("SolutionQuestiontypes.QuestionType").Include("SolutionQuestiontypes.Subject").Single(o => o.Id == solution.Id);
@@ -132,6 +139,13 @@ namespace Wellazo.Exams.DataAccess.Tests
                 Assert.Equal((1, 1, 0), (algebra.Value.Count, algebra.Value.ExcisedCount, algebra.Value.ErrorCount));
                 Assert.Equal((1, 1, 1), (equations.Value.Count, equations.Value.ExcisedCount, equations.Value.ErrorCount));
                 Assert.Equal((3, 2, 1), (root.Value.TotalCount, root.Value.TotalExcisedCount, root.Value.TotalErrorCount));
+            }
+
+            using (var context = new ExamDbContext(this.ConnectString))
+            {
+                var read = context.Solutions.Include("SolutionQuestiontypes.QuestionType").Include("SolutionQuestiontypes.Subject").Single(o => o.Id == physics.Id);
+                var tree = Assert.Single(Knowledge.KnowledgeTree(context, read));
+                Assert.Equal(("Physics", "Physics"), (tree.Key.Name, tree.Value.Root.Value.Name));
             }
         }
 

@@ -14,7 +14,9 @@ namespace Wellazo.Exams.DataAccess
   public class Knowledge : BaseObject<Guid>
   {
     private static IList<Knowledge> knowledges;
+    private static ExamDbContext knowledgesContext;
     private static IDictionary<Subject, ITree<TreeNode<Knowledge>>> knowledgeTree;
+    private static PaperSolution knowledgeTreeSolution;
 
     [NotMapped]
     private Subject subject;
@@ -91,8 +93,9 @@ namespace Wellazo.Exams.DataAccess
 
     public static IDictionary<Subject, ITree<TreeNode<Knowledge>>> KnowledgeTree(ExamDbContext context, PaperSolution papersolution)
     {
-      if (Knowledge.knowledges == null)
+      if (Knowledge.knowledges == null || Knowledge.knowledgesContext != context)
       {
+        Knowledge.knowledgesContext = context;
         var knowledges = context.Set<Knowledge>();
 
         var property_group = knowledges.GroupBy(knowledge => knowledge, knowledge => new
@@ -112,9 +115,10 @@ namespace Wellazo.Exams.DataAccess
         Knowledge.knowledges = property_group.Select(o => o.Key).ToList();
       }
 
-      if (Knowledge.knowledgeTree == null)
+      if (Knowledge.knowledgeTree == null || Knowledge.knowledgeTreeSolution != papersolution)
       {
         Knowledge.knowledgeTree = new ListDictionary<Subject, ITree<TreeNode<Knowledge>>>();
+        Knowledge.knowledgeTreeSolution = papersolution;
 
         Dictionary<Knowledge, Knowledge> dictionary;
         dictionary = Knowledge.knowledges.ToDictionary(o => o, o => o.Parent);
