@@ -6,7 +6,7 @@ namespace Wellazo.Exams.DataAccess
     using System.Xml;
     using System.Xml.Serialization;
 
-    [XmlRootAttribute("choice")]
+    [XmlRoot("choice")]
     public class ChoiceItem
     {
         [XmlArrayItem("it"), XmlArray("items")]

@@ -39,13 +39,13 @@ namespace Wellazo.Exams.DataAccess
     {
       get
       {
-        int o = this.Count;
+        int total = this.Count;
         foreach (Knowledge knowledge in this.Children)
         {
-          o += knowledge.TotalCount;
+          total += knowledge.TotalCount;
         }
 
-        return o;
+        return total;
       }
     }
 
@@ -60,13 +60,13 @@ namespace Wellazo.Exams.DataAccess
     {
       get
       {
-        int o = this.ErrorCount;
+        int total = this.ErrorCount;
         foreach (Knowledge knowledge in this.Children)
         {
-          o += knowledge.TotalErrorCount;
+          total += knowledge.TotalErrorCount;
         }
 
-        return o;
+        return total;
       }
     }
 
@@ -75,13 +75,13 @@ namespace Wellazo.Exams.DataAccess
     {
       get
       {
-        int o = this.ExcisedCount;
+        int total = this.ExcisedCount;
         foreach (Knowledge knowledge in this.Children)
         {
-          o += knowledge.TotalExcisedCount;
+          total += knowledge.TotalExcisedCount;
         }
 
-        return o;
+        return total;
       }
     }
 
@@ -98,21 +98,21 @@ namespace Wellazo.Exams.DataAccess
         Knowledge.knowledgesContext = context;
         var knowledges = context.Set<Knowledge>();
 
-        var property_group = knowledges.GroupBy(knowledge => knowledge, knowledge => new
+        var knowledgeCounts = knowledges.GroupBy(knowledge => knowledge, knowledge => new
         {
           Count = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false),
           Excised = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false && question.ExtractionTimes > 0),
           ErrorCount = knowledge.Questions.Count(question => question.QuestionType.IsOperationType == false && question.ErrorTimes > 0),
         }).ToList();
 
-        foreach (var group in property_group)
+        foreach (var group in knowledgeCounts)
         {
           group.Key.Count = group.First().Count;
           group.Key.ExcisedCount = group.First().Excised;
           group.Key.ErrorCount = group.First().ErrorCount;
         }
 
-        Knowledge.knowledges = property_group.Select(o => o.Key).ToList();
+        Knowledge.knowledges = knowledgeCounts.Select(o => o.Key).ToList();
       }
 
       if (Knowledge.knowledgeTree == null || Knowledge.knowledgeTreeSolution != papersolution)
@@ -120,12 +120,11 @@ namespace Wellazo.Exams.DataAccess
         Knowledge.knowledgeTree = new ListDictionary<Subject, ITree<TreeNode<Knowledge>>>();
         Knowledge.knowledgeTreeSolution = papersolution;
 
-        Dictionary<Knowledge, Knowledge> dictionary;
-        dictionary = Knowledge.knowledges.ToDictionary(o => o, o => o.Parent);
+        Dictionary<Knowledge, Knowledge> parentOf = Knowledge.knowledges.ToDictionary(o => o, o => o.Parent);
 
         foreach (var subject in papersolution.SolutionQuestiontypes.Where(o => o.QuestionType.IsOperationType == false).Select(o => o.Subject).Distinct())
         {
-          ITree<TreeNode<Knowledge>> tree = Tree<TreeNode<Knowledge>>.CreateFrom(dictionary, subject.Root);
+          ITree<TreeNode<Knowledge>> tree = Tree<TreeNode<Knowledge>>.CreateFrom(parentOf, subject.Root);
           Knowledge.knowledgeTree.Add(subject, tree);
         }
       }
